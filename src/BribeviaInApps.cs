@@ -20,7 +20,15 @@ public class BribeviaInApps : MonoBehaviour
 		}
 	}
 	void Start () {
+		GoogleIAB.init(key);
+	}
 	
+	void OnEnable(){
+		GoogleIABManager.purchaseSucceededEvent += purchaseSucessEvent;
+	}
+	
+	void OnDisable(){
+		GoogleIABManager.purchaseSucceededEvent -= purchaseSucessEvent;
 	}
 	
 	public void purchaseSucessEvent (GooglePurchase purchase)

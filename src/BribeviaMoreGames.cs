@@ -13,7 +13,7 @@ public class BribeviaMoreGames : MonoBehaviour {
 	public string GameObjName;
 	// Use this for initialization
 	void Start () {
-
+		GameObjName = gameObject.name;
 	}
 	
 	public void AndroidCallNonStatic()
@@ -35,6 +35,7 @@ public class BribeviaMoreGames : MonoBehaviour {
 		using( var jc = new AndroidJavaClass( "com.bribevia.moregames.webViewClass" ) )
 		{
 			jc.CallStatic( "showWebView", MoreGamesURL,AdIDs.GamePackageName );
+			IsMoreGamesShowing = true;
 		}
 	}
 	
@@ -118,6 +119,10 @@ public class BribeviaMoreGames : MonoBehaviour {
 		IsMoreGamesShowing = false;
 		IsExitShowing = false;
 		
+	}
+	void PromoCallBack(string str)
+	{
+		print("---unity promo callback---"+str);
 	}
 	void unityhideGplus(string str)
 	{

@@ -125,8 +125,7 @@ public class BribeviaPGS : MonoBehaviour {
 	}
 	
 	public void UnlockAchievements(){
-		
-		
-		
+		foreach(string id in AchievementIDs)
+			UnlockAchievement(id);
 	}
 }
