@@ -12,7 +12,7 @@ namespace UnityEngine
 	{
 		public static List<GameObject> Scene = new List<GameObject>();
 		public static float time;
-		static List<(float at, MonoBehaviour target, string method)> invokes = new List<(float, MonoBehaviour, string)>();
+		internal static List<(float at, MonoBehaviour target, string method)> invokes = new();
 
 		// Calls a method by name, private ones too, converting the arguments to its parameter types.
 		internal static void Call (object target, string method, object[] args)
@@ -21,11 +21,6 @@ namespace UnityEngine
 			if(m == null) return;
 			object[] values = m.GetParameters().Select((p, i) => i < args.Length ? Convert.ChangeType(args[i], p.ParameterType) : null).ToArray();
 			m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, values, null);
-		}
-
-		internal static void Invoke (MonoBehaviour target, string method, float delay)
-		{
-			invokes.Add((time + delay, target, method));
 		}
 
 		// Host time passes; the Invokes that fall due run in the order of their time.
@@ -80,10 +75,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void SetActive (bool value)
-		{
-			activeSelf = value;
-		}
+		public void SetActive (bool value) { activeSelf = value; }
 
 		public static GameObject Find (string name)
 		{
@@ -104,14 +96,11 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Component
 	{
-		public static void print (object message)
-		{
-			Console.WriteLine(message);
-		}
+		public static void print (object message) { Console.WriteLine(message); }
 
 		public void Invoke (string methodName, float time)
 		{
-			Engine.Invoke(this, methodName, time);
+			Engine.invokes.Add((Engine.time + time, this, methodName));
 		}
 	}
 
@@ -206,16 +195,8 @@ namespace UnityEngine
 		internal static KeyCode key;
 
 		public static int touchCount { get { return touches.Length; } }
-
-		public static Touch GetTouch (int index)
-		{
-			return touches[index];
-		}
-
-		public static bool GetKeyDown (KeyCode k)
-		{
-			return k == key;
-		}
+		public static Touch GetTouch (int index) { return touches[index]; }
+		public static bool GetKeyDown (KeyCode k) { return k == key; }
 
 		// Each touch the host sets is a tap, in its first frame: that frame counts as button 0 going down.
 		public static bool GetMouseButtonDown (int button)
@@ -226,18 +207,12 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log (object message)
-		{
-			Console.WriteLine(message);
-		}
+		public static void Log (object message) { Console.WriteLine(message); }
 	}
 
 	public static class Application
 	{
-		public static void OpenURL (string url)
-		{
-			Console.WriteLine("OpenURL " + url);
-		}
+		public static void OpenURL (string url) { Console.WriteLine("OpenURL " + url); }
 	}
 
 	public static class PlayerPrefs
@@ -264,10 +239,7 @@ namespace UnityEngine
 			Console.WriteLine(name + "." + methodName + "(" + string.Join(", ", args).Replace("\n", "\\n") + ")");
 		}
 
-		public void CallStatic (string methodName, params object[] args)
-		{
-			Call(methodName, args);
-		}
+		public void CallStatic (string methodName, params object[] args) { Call(methodName, args); }
 
 		public T GetStatic<T> (string fieldName)
 		{
