@@ -28,7 +28,7 @@ public class BribeviaPopupAd : MonoBehaviour {
 	private float height;
 	private float width;
 	
-	private string moreGamesURL = "market://details?id={0}";
+	private string moreGamesURL = "market://search?q=pub:{0}";
 	// Use this for initialization
 	void Start () {
 		

@@ -48,7 +48,7 @@ public class JobTests
 	[Fact]
 	public void MoreGamesIconFollowsNeedMoreGames ()
 	{
-		Assert.Contains("OpenURL market://details?id=SamplePublisher", Run("tap 640 400"));
+		Assert.Contains("URL : market://search?q=pub:SamplePublisher\nOpenURL market://search?q=pub:SamplePublisher", Run("tap 640 400"));
 		BribeviaAdsManager.Instance.NeedMoreGames = false;
 		Assert.EndsWith("OpenURL market://search?q=pub:SamplePublisher\n", Run("tap 640 400"));
 		BribeviaAdsManager.Instance.NeedMoreGames = true;
