@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -50,7 +49,7 @@ public class JobTests
 	{
 		Assert.Contains("URL : market://search?q=pub:SamplePublisher\nOpenURL market://search?q=pub:SamplePublisher", Run("tap 640 400"));
 		BribeviaAdsManager.Instance.NeedMoreGames = false;
-		Assert.EndsWith("OpenURL market://search?q=pub:SamplePublisher\n", Run("tap 640 400"));
+		Assert.Equal("Came Publisher\nOpenURL market://search?q=pub:SamplePublisher\n", Run("tap 640 400"));
 		BribeviaAdsManager.Instance.NeedMoreGames = true;
 	}
 
