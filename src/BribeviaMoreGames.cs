@@ -45,8 +45,7 @@ public class BribeviaMoreGames : MonoBehaviour {
 	public void ShowMoreGames(){
 		
 		
-		string StrURL = "market://search?q=pub:{0}";
-		string URL = string.Format(StrURL,BribeviaAdsManager.Instance.PublisherName);
+		string URL = string.Format("market://search?q=pub:{0}",BribeviaAdsManager.Instance.PublisherName);
 		Application.OpenURL(URL);
 		
 	}
